@@ -368,4 +368,67 @@ namespace DradaTix
         /// </SUMMARY>
         TYPE_PRINTER = 0x00000002,
     }
+
+    /// <summary>
+    /// Eject commands carried by the MF parameter block and taken as the same 16-bit value by
+    /// BiEjectPaper and BiSCNMICRCancelFunction.
+    /// </summary>
+    public enum MfEjectType
+    {
+        /// <SUMMARY>
+        /// Eject the document out of the printer; the default that MFBase sets
+        /// </SUMMARY>
+        MF_EJECT_OUT = 0x0000,
+        /// <SUMMARY>
+        /// Keep the document in the paper path
+        /// </SUMMARY>
+        MF_EJECT_HOLD = 0x0001,
+        /// <SUMMARY>
+        /// Release the document for the operator to remove by hand
+        /// </SUMMARY>
+        MF_EJECT_RELEASE = 0x0002,
+    }
+
+    /// <summary>
+    /// Codes returned by the PLQStatusApi.dll entry points and written into the MF block's iRet.
+    /// </summary>
+    public enum ErrorCode : Int32
+    {
+        /// <SUMMARY>
+        /// The call succeeded
+        /// </SUMMARY>
+        SUCCESS = 0,
+        /// <SUMMARY>
+        /// The handle is not open: never opened, or already closed
+        /// </SUMMARY>
+        ERR_HANDLE = -1,
+        /// <SUMMARY>
+        /// The open type is not one of OpenType
+        /// </SUMMARY>
+        ERR_TYPE = -2,
+        /// <SUMMARY>
+        /// A printer of that name is already open
+        /// </SUMMARY>
+        ERR_ALREADY_OPEN = -3,
+        /// <SUMMARY>
+        /// A parameter, or the parameter block, is not valid
+        /// </SUMMARY>
+        ERR_PARAM = -4,
+        /// <SUMMARY>
+        /// The buffer given is too short; the size needed is written back
+        /// </SUMMARY>
+        ERR_BUFFER_SHORT = -5,
+        /// <SUMMARY>
+        /// Nothing matches: no such image, crop area, transaction or file
+        /// </SUMMARY>
+        ERR_NOT_FOUND = -6,
+        /// <SUMMARY>
+        /// The port is locked by another handle
+        /// </SUMMARY>
+        ERR_LOCKED = -7,
+        /// <SUMMARY>
+        /// There is no document in the printer
+        /// </SUMMARY>
+        ERR_NO_PAPER = -8,
+    }
 }
