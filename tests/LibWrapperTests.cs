@@ -64,18 +64,17 @@ namespace DradaTix.Tests
         public void StatusCallbacksReportEachChangeUntilCancelled()
         {
             Int32 handle = Open("Notify");
-            var statuses = new List<Int32>();
-            var multi = new List<(UInt32 Type, UInt32 Status)>();
+            var statuses = new List<(Int32 Status, String Name)>();
+            var multi = new List<(UInt32 Type, UInt32 Status, String Name)>();
             var runs = new List<(Int32 Transaction, Int16 Main, String Name)>();
             LibWrapper.Callback callback = (asb, portName) =>
             {
-                Assert.Equal("Notify", portName);
-                statuses.Add(asb);
+                statuses.Add((asb, portName));
                 return 0;
             };
             LibWrapper.MultiCallback multiCallback = (type, status, portName) =>
             {
-                multi.Add((type, status));
+                multi.Add((type, status, portName));
                 return 0;
             };
             LibWrapper.StatusCallback statusCallback = (transaction, main, sub, portName) =>
@@ -87,12 +86,12 @@ namespace DradaTix.Tests
             Assert.Equal(ErrorCode.SUCCESS, LibWrapper.BiSetStatusBackFunctionEx(handle, callback));
             Assert.Equal(ErrorCode.SUCCESS, LibWrapper.BiSetMultiStatusBackFunction(handle, multiCallback));
             Assert.Equal(ErrorCode.SUCCESS, LibWrapper.BiSCNMICRSetStatusBackFunction(handle, statusCallback));
-            Assert.Equal(new[] { Status(handle) }, statuses);
+            Assert.Equal(new[] { (Status(handle), "Notify") }, statuses);
             RunDocument(handle);
 
             Int32 inside = Status(handle);
-            Assert.Equal(inside, statuses.Last());
-            Assert.Equal(((UInt32)0, (UInt32)inside), multi.Last());
+            Assert.Equal((inside, "Notify"), statuses.Last());
+            Assert.Equal(((UInt32)0, (UInt32)inside, "Notify"), multi.Last());
             Assert.Equal(ErrorCode.SUCCESS, LibWrapper.BiGetTransactionNumber(handle, out Int32 transaction));
             Assert.Equal(new[] { (transaction, (Int16)inside, "Notify") }, runs);
             UInt32[] kept = new UInt32[2];
