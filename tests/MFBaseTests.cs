@@ -38,6 +38,7 @@ namespace DradaTix.Tests
             Marshal.WriteInt32(ptr, OFFSET_RET, (Int32)ErrorCode.ERR_NO_PAPER);
             Byte[] name = { (Byte)'C', (Byte)'O', (Byte)'M', (Byte)'1', 0 };
             Marshal.Copy(name, 0, ptr + OFFSET_PORT_NAME, name.Length);
+            Marshal.WriteInt32(ptr, OFFSET_NOTIFY_TYPE, 0);
             Assert.Equal(ErrorCode.SUCCESS, block.Ret);
             block.Timeout = 100;
             block.Update();
@@ -46,6 +47,7 @@ namespace DradaTix.Tests
             Assert.Equal("COM1", block.PortName);
             Assert.Equal(5000, block.Timeout);
             Assert.Equal(MfEjectType.MF_EJECT_RELEASE, block.SuccessEject);
+            Assert.Equal(1, Marshal.ReadInt32(block.StructPointer, OFFSET_NOTIFY_TYPE));
         }
     }
 }
