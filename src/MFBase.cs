@@ -60,12 +60,12 @@ namespace DradaTix
             // the library can check which layout it was given.
             m_Struct.iSize = Marshal.SizeOf(m_Struct);
             m_Struct.iVersion = MF_BASE_VERSION01;
-            m_Struct.iRet = 0;
-            m_Struct.wErrorEject = 0;
+            m_Struct.iRet = (Int32)ErrorCode.SUCCESS;
+            m_Struct.wErrorEject = (UInt16)MfEjectType.MF_EJECT_OUT;
             m_Struct.dwNotifyType = MF_BASE_MESSAGE_NO_MESSAGE;
             m_Struct.dwTimeout = 0;
             m_Struct.bUseNVMemory = 0;
-            m_Struct.wSuccessEject = 0;
+            m_Struct.wSuccessEject = (UInt16)MfEjectType.MF_EJECT_OUT;
             // The round trip copies the initial fields into unmanaged memory and back, so the
             // managed copy matches what native code will read.
             CreatePtrToStruct();
