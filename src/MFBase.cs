@@ -56,7 +56,7 @@ namespace DradaTix
         {
             m_ptrToStruct = Marshal.AllocCoTaskMem(Marshal.SizeOf(m_Struct));
             m_Struct = new MF_Base();
-            // Records the marshalled size, 290 bytes on 32-bit and 298 on 64-bit with Pack 1, so
+            // Records the marshalled size, 295 bytes on 32-bit and 303 on 64-bit with Pack 1, so
             // the library can check which layout it was given.
             m_Struct.iSize = Marshal.SizeOf(m_Struct);
             m_Struct.iVersion = MF_BASE_VERSION01;
