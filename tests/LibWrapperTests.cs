@@ -8,7 +8,7 @@ using Xunit;
 namespace DradaTix.Tests
 {
     /// <summary>
-    /// Jobs 2 to 10: each test opens a printer through LibWrapper, makes its calls and closes it,
+    /// Each test opens a printer through LibWrapper, makes its calls and closes it,
     /// against the stand-in for PLQStatusApi.dll. The tests of one class run one at a time, as the
     /// stand-in needs.
     /// </summary>

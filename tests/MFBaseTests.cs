@@ -5,7 +5,7 @@ using Xunit;
 namespace DradaTix.Tests
 {
     /// <summary>
-    /// Job 1: the MF parameter block as native code meets it in the memory behind StructPointer.
+    /// The MF parameter block as native code meets it in the memory behind StructPointer.
     /// </summary>
     public class MFBaseTests
     {
